@@ -1,0 +1,57 @@
+using MellaLix.Config;
+using MellaLix.Features;
+using MellaLix.Infrastructure;
+using BepInEx;
+using HarmonyLib;
+
+namespace MellaLix
+{
+    [BepInPlugin(PluginGuid, PluginName, "1.0.0")]
+    public sealed class Plugin : BaseUnityPlugin
+    {
+        public const string PluginGuid = "WelrobexMods.MellaLix";
+        public const string PluginName = "MellaLix";
+        private IFeature[] _features;
+        private Harmony _harmony;
+
+        private void Awake()
+        {
+            var input = new PadInput();
+            PadInput.Instance = input;
+            var assets = new GameAssets();
+            var language = new GameLanguage();
+            var focus = new FocusedField();
+            var filled = new FocusHint(assets, language);
+            var noFocus = new NoFocusHint();
+            _features = new IFeature[]
+            {
+                new OnscreenKeyboardFeature(input, focus, new KeyboardView(transform, assets, language), new ModSettings(Config), language, new LanguageLayouts(EmbeddedText.Read), new DialogPlacement(), new GameUiScale()),
+                new FieldFocusFeature(new MainMenu(), "JoyRStick", focus, input, filled),
+                new FieldFocusFeature(new ServerPassword(), "JoyRStick", focus, input, noFocus),
+                new FieldFocusFeature(new ServerFilter(), "JoyLStick", focus, input, noFocus),
+                new FieldFocusFeature(new TextDialog(), "JoyLStick", focus, input, filled),
+                new FieldFocusFeature(new MapPin(), "JoyLStick", focus, input, filled),
+                new FieldFocusFeature(new PopupEntry(), "JoyLStick", focus, input, filled),
+            };
+            foreach (var feature in _features) { feature.Enable(); }
+            _harmony = new Harmony(PluginGuid);
+            _harmony.PatchAll();
+            Logger.LogInfo("Loaded");
+        }
+
+        private void Update()
+        {
+            foreach (var feature in _features) { feature.Update(); }
+        }
+
+        private void OnDestroy()
+        {
+            _harmony?.UnpatchSelf();
+            foreach (var feature in _features ?? System.Array.Empty<IFeature>())
+            {
+                feature.Disable();
+            }
+            PadInput.Instance = null;
+        }
+    }
+}
