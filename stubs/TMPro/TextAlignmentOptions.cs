@@ -1,0 +1,9 @@
+// Stand-in for TextMeshPro (TMPro.TextAlignmentOptions).
+namespace TMPro
+{
+    public enum TextAlignmentOptions
+    {
+        Center,
+        Midline,
+    }
+}
