@@ -46,7 +46,7 @@ namespace MellaLix
 
         private void OnDestroy()
         {
-            _harmony?.UnpatchSelf();
+            _harmony?.UnpatchAll(PluginGuid);
             foreach (var feature in _features ?? System.Array.Empty<IFeature>())
             {
                 feature.Disable();

@@ -1,0 +1,9 @@
+namespace MellaLix.Features
+{
+    public interface IFeature
+    {
+        void Enable();
+        void Update();
+        void Disable();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace MellaLix.Features
+{
+    public interface IFocusHint
+    {
+        void Show(RectTransform field, string button, bool visible);
+    }
+}

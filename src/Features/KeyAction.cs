@@ -1,0 +1,15 @@
+namespace MellaLix.Features
+{
+    public enum KeyAction
+    {
+        Character,
+        Choice,
+        NextPage,
+        Shift,
+        Symbols,
+        Language,
+        Space,
+        Backspace,
+        Enter,
+    }
+}

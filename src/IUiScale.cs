@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace MellaLix.Infrastructure
+{
+    public interface IUiScale
+    {
+        float Of(Transform element);
+    }
+}
