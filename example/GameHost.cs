@@ -61,6 +61,18 @@ namespace MellaLix.Example
             }
         }
 
+        // The key captions as the view drew them, a list a row, with whether the key is the selected one.
+        public List<List<(string Caption, bool Selected)>> KeyRows
+        {
+            get
+            {
+                var keys = Keyboard.Cast<RectTransform>().Where(key => key.name == "Key");
+                return keys.GroupBy(key => key.anchoredPosition.y).Select(row => row.Select(key =>
+                    (key.GetComponentInChildren<TextMeshProUGUI>().text,
+                     key.GetComponent<Image>().sprite.name == GameStyle.ButtonHighlightSprite)).ToList()).ToList();
+            }
+        }
+
         public static Rect ScreenRect(RectTransform rect)
         {
             var corners = new Vector3[4];

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MellaLix.Features;
 using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace MellaLix.Example
 {
@@ -74,10 +72,9 @@ namespace MellaLix.Example
             if (keyboard != null)
             {
                 Console.WriteLine($"keyboard: {Describe(GameHost.ScreenRect(keyboard))}");
-                var keys = keyboard.Cast<RectTransform>().Where(key => key.name == "Key");
-                foreach (var row in keys.GroupBy(key => key.anchoredPosition.y))
+                foreach (var row in host.KeyRows)
                 {
-                    Console.WriteLine("  " + string.Join(" ", row.Select(Caption)));
+                    Console.WriteLine("  " + string.Join(" ", row.Select(key => Caption(key.Caption, key.Selected))));
                 }
             }
             foreach (var text in host.Submitted)
@@ -90,11 +87,10 @@ namespace MellaLix.Example
             }
         }
 
-        private static string Caption(RectTransform key)
+        private static string Caption(string caption, bool selected)
         {
-            var caption = key.GetComponentInChildren<TextMeshProUGUI>().text;
             caption = caption.Length == 0 ? "·" : caption;
-            return key.GetComponent<Image>().sprite.name == GameStyle.ButtonHighlightSprite ? $"[{caption}]" : caption;
+            return selected ? $"[{caption}]" : caption;
         }
 
         private static string Describe(Rect rect)
