@@ -8,7 +8,7 @@ namespace MellaLix.Features
     // The letter rows of each game language's national keyboard, by Valheim's language name.
     public sealed class LanguageLayouts
     {
-        public const string KanjiResource = "MellaLix.Kanji.txt";
+        private const string KanjiResource = "MellaLix.Kanji.txt";
 
         public static readonly LanguageLayout English = new LanguageLayout("qwertyuiop", "asdfghjkl", "zxcvbnm");
 
