@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using GUIFramework;
@@ -14,6 +15,7 @@ namespace MellaLix.Example
     // the loaded plug-in, the six screens that have text fields, and one frame of the player loop at a time.
     public sealed class GameHost
     {
+        public static readonly string[] Screens = { "world", "password", "filter", "text", "pin", "popup" };
         private const float FrameTime = 1f / 60f;
         private readonly RectTransform _canvas;
         private readonly List<(string Name, GuiInputField Field)> _fields = new List<(string, GuiInputField)>();
@@ -87,6 +89,10 @@ namespace MellaLix.Example
 
         public bool Open(string screen)
         {
+            if (Array.IndexOf(Screens, screen) < 0)
+            {
+                return false;
+            }
             if (_screen != null)
             {
                 Object.Destroy(_screen);
@@ -136,10 +142,6 @@ namespace MellaLix.Example
                     Dialog = Panel("Popup", _canvas, 640f, 300f, 0f, 0f);
                     Dialog.gameObject.AddComponent<UnifiedPopup>().textEntryField = AddField("popup", Dialog, 0f, 0);
                     break;
-                }
-                default:
-                {
-                    return false;
                 }
             }
             _screen = Dialog.gameObject;

@@ -41,7 +41,7 @@ namespace MellaLix.Example
                         pressed.Add(words[1]);
                         break;
                     default:
-                        Console.WriteLine("commands: screen world|password|filter|text|pin|popup, language NAME, setting NAME [VALUE], gamepad on|off, press BUTTON..., hold BUTTON N, or an empty line");
+                        Console.WriteLine("commands: screen " + string.Join("|", GameHost.Screens) + ", language NAME, setting NAME [VALUE], gamepad on|off, press BUTTON..., hold BUTTON N, or an empty line");
                         continue;
                 }
                 var seen = host.Frame(pressed, Array.Empty<string>());
