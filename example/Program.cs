@@ -28,10 +28,10 @@ namespace MellaLix.Example
                     case "language" when words.Length == 2:
                         Localization.instance.SetLanguage(words[1]);
                         break;
-                    case "setting" when words.Length >= 2:
+                    case "setting" when words.Length >= 2 && host.Plugin.Config.ContainsKey(words[1]):
                         host.Plugin.Config[words[1]].SetSerializedValue(words.Length > 2 ? words[2] : string.Empty);
                         break;
-                    case "gamepad" when words.Length == 2:
+                    case "gamepad" when words.Length == 2 && (words[1] == "on" || words[1] == "off"):
                         ZInput.SetGamepadActive(words[1] == "on");
                         break;
                     case "press":

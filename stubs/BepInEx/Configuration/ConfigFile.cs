@@ -9,6 +9,11 @@ namespace BepInEx.Configuration
 
         public ConfigEntryBase this[string key] => _entries[key];
 
+        public bool ContainsKey(string key)
+        {
+            return _entries.ContainsKey(key);
+        }
+
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description)
         {
             var entry = new ConfigEntry<T>(defaultValue);
