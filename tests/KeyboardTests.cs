@@ -1,4 +1,6 @@
 using MellaLix.Example;
+using MellaLix.Infrastructure;
+using UnityEngine;
 using Xunit;
 
 namespace MellaLix.Tests
@@ -152,6 +154,16 @@ namespace MellaLix.Tests
             ZInput.SetGamepadActive(false);
             Press();
             Assert.Equal(before.position, GameHost.ScreenRect(Host.Dialog).position);
+        }
+
+        [Fact]
+        public void AssetsOfOneNameAndTwoTypesAreEachFound()
+        {
+            var sprite = new Sprite { name = "shared" };
+            var material = new Material { name = "shared" };
+            var assets = new GameAssets();
+            Assert.Same(sprite, assets.Sprite("shared"));
+            Assert.Same(material, assets.Material("shared"));
         }
     }
 }
