@@ -81,8 +81,8 @@ namespace MellaLix.Features
                 _hint = CreateHint();
             }
             var panel = _panel.GetComponent<Image>();
-            ApplySprite(panel, "woodpanel_512x512");
-            panel.material = _assets.Material("litpanel");
+            ApplySprite(panel, GameStyle.PanelSprite);
+            panel.material = _assets.Material(GameStyle.PanelMaterial);
             _panel.localScale = new Vector3(scale, scale, 1.0f);
             ResetPosition();
             _builtVersion = -1;
@@ -122,11 +122,11 @@ namespace MellaLix.Features
         {
             if (selected)
             {
-                return "button_highlight";
+                return GameStyle.ButtonHighlightSprite;
             }
             return (key.Action == KeyAction.Shift && layout.Shifted)
                 || (key.Action == KeyAction.Symbols && layout.ShowSymbols)
-                ? "button_pressed" : "button";
+                ? GameStyle.ButtonPressedSprite : GameStyle.ButtonSprite;
         }
 
         private static Image CreateImage(string name, Transform parent)
@@ -155,7 +155,7 @@ namespace MellaLix.Features
             rect.pivot = new Vector2(0.5f, 0.0f);
             rect.anchoredPosition = new Vector2(0.0f, BottomOffset);
             rect.sizeDelta = new Vector2(-60.0f, HintHeight);
-            var caption = GameText.Create(rect, _assets, "Valheim-AveriaSansLibre", "Valheim-AveriaSansLibre - Outline",
+            var caption = GameText.Create(rect, _assets, GameStyle.SansFont, GameStyle.SansOutlineMaterial,
                 HintFontSize, MinFontSize, Color.white, TextAlignmentOptions.Center);
             caption.text = Hint;
             go.AddComponent<Localize>();
@@ -205,7 +205,7 @@ namespace MellaLix.Features
                 -(Padding + row * (KeyHeight + Gap)));
             rect.sizeDelta = new Vector2(
                 key.Width * KeyWidth + (key.Width - 1) * Gap, KeyHeight);
-            var label = GameText.Create(rect, _assets, "Valheim-AveriaSerifLibre", "Valheim-AveriaSerifLibre - Outline",
+            var label = GameText.Create(rect, _assets, GameStyle.SerifFont, GameStyle.SerifOutlineMaterial,
                 KeyFontSize, MinFontSize, GameStyle.ButtonText, TextAlignmentOptions.Center);
             label.fontStyle = FontStyles.Bold;
             label.margin = new Vector4(KeyTextMargin, 0.0f, KeyTextMargin, 0.0f);
