@@ -24,7 +24,7 @@ namespace MellaLix.Features
 
         public static bool IsMark(char character)
         {
-            return character == Dakuten || character == Handakuten || character == '小';
+            return character == Dakuten || character == Handakuten || character == Small;
         }
 
         public static bool IsKana(char character)

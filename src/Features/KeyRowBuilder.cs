@@ -57,7 +57,7 @@ namespace MellaLix.Features
             var shifted = new char[source.Length];
             for (var index = 0; index < shifted.Length; index++)
             {
-                shifted[index] = source[index] == ' ' ? ' ' : language.ShiftedOf(row, index);
+                shifted[index] = source[index] == LanguageLayout.Gap ? LanguageLayout.Gap : language.ShiftedOf(row, index);
             }
             return new string(shifted);
         }
@@ -68,7 +68,7 @@ namespace MellaLix.Features
             var keys = new List<Key>();
             for (var index = 0; index < text.Item1.Length; index++)
             {
-                if (text.Item1[index] != ' ')
+                if (text.Item1[index] != LanguageLayout.Gap)
                 {
                     keys.Add(new Key(KeyAction.Character, text.Item1[index], text.Item2[index], offset + index, 1.0f));
                 }
