@@ -11,8 +11,8 @@ namespace MellaLix.Features
         private const int FinalCount = 28;  // includes the empty final jamo
         private const char SyllableBase = '\uAC00';
 
-        private static readonly System.Collections.Generic.Dictionary<string, char> CompoundVowels =
-            new System.Collections.Generic.Dictionary<string, char>
+        private static readonly Dictionary<string, char> CompoundVowels =
+            new Dictionary<string, char>
             {
                 { "\u3157\u314F", '\u3158' },  // ㅗㅏ -> ㅘ
                 { "\u3157\u3150", '\u3159' },  // ㅗㅐ -> ㅙ
@@ -22,8 +22,8 @@ namespace MellaLix.Features
                 { "\u315C\u3163", '\u315F' },  // ㅜㅣ -> ㅟ
                 { "\u3161\u3163", '\u3162' },  // ㅡㅣ -> ㅢ
             };
-        private static readonly System.Collections.Generic.Dictionary<string, char> CompoundFinals =
-            new System.Collections.Generic.Dictionary<string, char>
+        private static readonly Dictionary<string, char> CompoundFinals =
+            new Dictionary<string, char>
             {
                 { "\u3131\u3145", '\u3133' },  // ㄱㅅ -> ㄳ
                 { "\u3134\u3148", '\u3135' },  // ㄴㅈ -> ㄵ
