@@ -10,9 +10,9 @@ namespace MellaLix.Infrastructure
         {
             get
             {
-                var selected = EventSystem.current;
-                if (selected == null || selected.currentSelectedGameObject == null) { return null; }
-                var field = selected.currentSelectedGameObject.GetComponent<GuiInputField>();
+                var system = EventSystem.current;
+                if (system == null || system.currentSelectedGameObject == null) { return null; }
+                var field = system.currentSelectedGameObject.GetComponent<GuiInputField>();
                 return field != null && field.isFocused && field.isActiveAndEnabled ? field : null;
             }
         }

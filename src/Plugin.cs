@@ -21,17 +21,17 @@ namespace MellaLix
             var assets = new GameAssets();
             var language = new GameLanguage();
             var focus = new FocusedField();
-            var filled = new FocusHint(assets, language);
-            var noFocus = new NoFocusHint();
+            var hint = new FocusHint(assets, language);
+            var noHint = new NoFocusHint();
             _features = new IFeature[]
             {
                 new OnscreenKeyboardFeature(input, focus, new KeyboardView(transform, assets, language), new ModSettings(Config), language, new LanguageLayouts(EmbeddedText.Read), new DialogPlacement(), new GameUiScale()),
-                new FieldFocusFeature(new MainMenu(), "JoyRStick", focus, input, filled),
-                new FieldFocusFeature(new ServerPassword(), "JoyRStick", focus, input, noFocus),
-                new FieldFocusFeature(new ServerFilter(), "JoyLStick", focus, input, noFocus),
-                new FieldFocusFeature(new TextDialog(), "JoyLStick", focus, input, filled),
-                new FieldFocusFeature(new MapPin(), "JoyLStick", focus, input, filled),
-                new FieldFocusFeature(new PopupEntry(), "JoyLStick", focus, input, filled),
+                new FieldFocusFeature(new MainMenu(), "JoyRStick", focus, input, hint),
+                new FieldFocusFeature(new ServerPassword(), "JoyRStick", focus, input, noHint),
+                new FieldFocusFeature(new ServerFilter(), "JoyLStick", focus, input, noHint),
+                new FieldFocusFeature(new TextDialog(), "JoyLStick", focus, input, hint),
+                new FieldFocusFeature(new MapPin(), "JoyLStick", focus, input, hint),
+                new FieldFocusFeature(new PopupEntry(), "JoyLStick", focus, input, hint),
             };
             foreach (var feature in _features) { feature.Enable(); }
             _harmony = new Harmony(PluginGuid);
